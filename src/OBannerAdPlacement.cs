@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Where a banner ad goes; None means no banner.
+/// </summary>
+public enum OBannerAdPlacement
+{
+    None,   
+    Top,
+    Bottom
+}

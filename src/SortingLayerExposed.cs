@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Marker component with no members or behaviour of its own.
+/// </summary>
+public class SortingLayerExposed : MonoBehaviour {
+
+}
