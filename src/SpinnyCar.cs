@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections;
-using OG;
+using static OG;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -198,6 +198,7 @@ public class SpinnyCar : OGameScene
 	// Prefabs
 
 	public GameObject m_prefabCrackedEgg;
+	public GameObject m_carDummy;
 
 	// ============================================
 	// Other
@@ -247,6 +248,7 @@ public class SpinnyCar : OGameScene
 
 	public void SaveDB()
 	{
+		Datastore.SaveGameDbToDisk();
 	}
 
 	// ============================================

@@ -87,9 +87,9 @@ public class SpinnyTuner : ONotifScene
         else if(button.m_buttonId == "reset")
         {
            // Resets the saved best score, the active car and the unlocked rewards, then saves.
-           OG.db.bestScore = 0;
-           OG.db.activeCar = "CAR_MINI";
-           OG.db.unlockedRewards = "";
+           OG.Datastore.GameDb.bestScore = 0;
+           OG.Datastore.GameDb.activeCar = "CAR_MINI";
+           OG.Datastore.GameDb.unlockedRewards = "";
            SpinnyCar.Instance.SaveDB();
         }
 
@@ -103,10 +103,10 @@ public class SpinnyTuner : ONotifScene
         else if(button.m_buttonId == "unlockall")
         {
             // Builds a space-separated id list with a trailing space, for example "A B ".
-            OG.db.unlockedRewards = "";
+            OG.Datastore.GameDb.unlockedRewards = "";
             foreach (Reward reward in SpinnyCar.Instance.m_rewards)
             {
-                OG.db.unlockedRewards += reward.m_rewardId + " ";
+                OG.Datastore.GameDb.unlockedRewards += reward.m_rewardId + " ";
             }
             SpinnyCar.Instance.SaveDB();
         }

@@ -1,0 +1,9 @@
+/// <summary>
+/// Screen corner of the backdoor knob.
+/// </summary>
+public enum BackdoorKnobPosition {
+	TopLeft,
+	TopRight,
+	BottomLeft,
+	BottomRight
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// The demo game service.
+/// </summary>
+public interface IOGDemoGame {
+	void Init();
+}
