@@ -25,6 +25,7 @@ public class Play
 			stdout.Write(play.Do(line));
 		}
 		// The app goes to the background before it is closed, as on the phone.
+		stdout.WriteLine("> quit");
 		Host.SetApplicationPause(true);
 		stdout.Write(play.Screen());
 	}

@@ -135,7 +135,7 @@ public class ResultsScene : BaseScene
     public void OnShareButtonClicked()
     {
         SpinnyCar.Instance.WriteScreenshot (() => {
-            Singleton<OGNativeHelper>.Instance.ShareWithLastScreenshot (OGKeyTech.OGNativeShareMessage, OGKeyTech.OGNativeShareUrl);
+            Singleton<OGNativeHelper>.Instance.ShareWithLastScreenshot (string.Format(OGKeyTech.OGNativeShareMessage, SpinnyCar.Instance.Score), OGKeyTech.OGNativeShareUrl);
         });
     }
 

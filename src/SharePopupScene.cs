@@ -53,7 +53,7 @@ public class SharePopupScene : BaseScene
         // and written to a file, because the native share takes a file path.
         if (SpinnyCar.Instance.IsResultShare)
         {
-            Singleton<OGNativeHelper>.Instance.ShareWithLastScreenshot(OGKeyTech.OGNativeShareMessage, OGKeyTech.OGNativeShareUrl);
+            Singleton<OGNativeHelper>.Instance.ShareWithLastScreenshot(string.Format(OGKeyTech.OGNativeShareMessage, SpinnyCar.Instance.Score), OGKeyTech.OGNativeShareUrl);
         }
         else
         {

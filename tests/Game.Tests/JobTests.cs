@@ -80,7 +80,7 @@ public class JobTests
 		screen = play.Do("click ShareButton");
 		byte[] png = File.ReadAllBytes(Path.Combine(World.DataDir, "Screenshot.png"));
 		Assert.Equal(new byte[] { 137, 80, 78, 71 }, png.Take(4).ToArray());
-		Assert.Contains("NativeShare.shareMsgAndPhoto", screen);
+		Assert.Contains("NativeShare.shareMsgAndPhoto(EGG-cellent! I reached " + score + " meters", screen);
 
 		play.Do("click RetryButton");
 		play.Do("wait 1.5");
