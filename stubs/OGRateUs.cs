@@ -1,8 +1,10 @@
 // Stand-in for the OG rate-us service: it asks through OGNativeHelper.ShowAlert with the texts Init
 // received (the in-review texts while RemoteConfig.InReview) and reports the answer through
 // onRateUsAlertClosedDelegate(isYes, isIncent). Button 0 is "No, thanks", button 1 is "Rate Now";
-// Yes opens the store page and shows the thank-you alert. The incentive prompt is offered once,
-// and at most maxNumOfFeedbackPrompt prompts are shown on their own (both kept in PlayerPrefs).
+// Yes opens the store page and shows the thank-you alert; there is no rating tutorial, so it is
+// reported closed at once.
+// The incentive prompt is offered once, and at most maxNumOfFeedbackPrompt prompts are shown on
+// their own (both kept in PlayerPrefs).
 using UnityEngine;
 using System;
 
@@ -91,6 +93,9 @@ public class OGRateUs : Singleton<OGRateUs> {
         if (isYes) {
             OG.NativeHelper.OpenDeviceAppStore(m_iosAppId, m_androidPackageName);
             OG.NativeHelper.ShowAlert(m_askedTexts[2], m_askedTexts[3], "OK", null);
+            // There is no rating tutorial to show, so it counts as closed once the thanks are shown.
+            if (onRateUsTutorialClosedDelegate != null)
+                onRateUsTutorialClosedDelegate();
         }
     }
 

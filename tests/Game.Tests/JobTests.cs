@@ -215,7 +215,15 @@ public class JobTests
 		play.Do("alert 1");
 		Assert.Equal(coins + OG.Remote.Config.OGRateUsIncentCoins, World.Db.TotalCoins);
 
-		play.Do("click ResultsHomeButton");
+		// Touches come back once the prompt is over.
+		play.Do("click RetryButton");
+		play.Do("wait 2");
+		play.Do("touch 500 100 2");
+		Assert.True(SpinnyCar.Instance.Score > 0);
+		coins = World.Db.TotalCoins - OG.Remote.Config.OGRateUsIncentCoins;
+
+		play.Do("click PauseButton");
+		play.Do("click PauseHomeButton");
 		play.Do("click SettingsButton");
 		play.Do("click Backdoor");
 		play.Do("click Complete Video Ad");
