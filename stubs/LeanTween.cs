@@ -144,35 +144,27 @@ public static class LeanTween
 
 	public static LTDescr moveLocalX(GameObject gameObject, float to, float time)
 	{
-		Transform t = gameObject.transform;
-		float from = to;
-		return Push(gameObject, time, () => from = t.localPosition.x, r => {
-			Vector3 pos = t.localPosition;
-			pos.x = Lerp(from, to, r);
-			t.localPosition = pos;
-		});
+		return moveLocalAxis(gameObject, to, time, p => p.x, (p, v) => { p.x = v; return p; });
 	}
 
 	public static LTDescr moveLocalY(GameObject gameObject, float to, float time)
 	{
-		Transform t = gameObject.transform;
-		float from = to;
-		return Push(gameObject, time, () => from = t.localPosition.y, r => {
-			Vector3 pos = t.localPosition;
-			pos.y = Lerp(from, to, r);
-			t.localPosition = pos;
-		});
+		return moveLocalAxis(gameObject, to, time, p => p.y, (p, v) => { p.y = v; return p; });
 	}
 
 	public static LTDescr moveLocalZ(GameObject gameObject, float to, float time)
 	{
+		return moveLocalAxis(gameObject, to, time, p => p.z, (p, v) => { p.z = v; return p; });
+	}
+
+	/// <summary>
+	/// Moves one axis of the local position, leaving the other two as they are each frame.
+	/// </summary>
+	static LTDescr moveLocalAxis(GameObject gameObject, float to, float time, Func<Vector3, float> get, Func<Vector3, float, Vector3> set)
+	{
 		Transform t = gameObject.transform;
 		float from = to;
-		return Push(gameObject, time, () => from = t.localPosition.z, r => {
-			Vector3 pos = t.localPosition;
-			pos.z = Lerp(from, to, r);
-			t.localPosition = pos;
-		});
+		return Push(gameObject, time, () => from = get(t.localPosition), r => t.localPosition = set(t.localPosition, Lerp(from, to, r)));
 	}
 
 	/// <summary>
