@@ -23,6 +23,7 @@ public class Play
 		{
 			stdout.WriteLine("> " + line);
 			stdout.Write(play.Do(line));
+			if (Host.Quitting) { return; }
 		}
 		// The app goes to the background before it is closed, as on the phone.
 		stdout.WriteLine("> quit");
@@ -81,6 +82,13 @@ public class Play
 			case "pause":
 				Host.SetApplicationPause(true);
 				break;
+			case "type":
+				if (!Host.Type(line.Trim().Substring(4).Trim()))
+				{
+					m_log.WriteLine("no keyboard open: " + line);
+				}
+				Host.Run(AfterCommand);
+				break;
 			case "resume":
 				Host.SetApplicationPause(false);
 				Host.Run(AfterCommand);
@@ -93,6 +101,11 @@ public class Play
 		catch (Exception ex) when (ex is IndexOutOfRangeException || ex is FormatException || ex is ArgumentException)
 		{
 			m_log.WriteLine("cannot read command: " + line);
+		}
+		if (Host.Quitting)
+		{
+			// The phone sends the app to the background as it closes it.
+			Host.SetApplicationPause(true);
 		}
 		return Screen();
 	}

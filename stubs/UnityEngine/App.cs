@@ -172,7 +172,7 @@ namespace UnityEngine
 		public static int targetFrameRate { get; set; } = -1;
 		public static bool runInBackground { get; set; }
 
-		/// $GAME_DATA_DIR (read on every call), else ~/.local/share/egg-car; created if missing.
+		/// $GAME_DATA_DIR (read on every call), else ~/.local/share/game-data; created if missing.
 		public static string persistentDataPath
 		{
 			get
@@ -180,7 +180,7 @@ namespace UnityEngine
 				string dir = Environment.GetEnvironmentVariable("GAME_DATA_DIR");
 				if (string.IsNullOrEmpty(dir))
 				{
-					dir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".local", "share", "egg-car");
+					dir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".local", "share", "game-data");
 				}
 				Directory.CreateDirectory(dir);
 				return dir;
@@ -189,7 +189,10 @@ namespace UnityEngine
 
 		public static void OpenURL(string url) { Console.Out.WriteLine("[device] OpenURL " + url); }
 
-		public static void Quit() { Console.Out.WriteLine("[device] Quit"); }
+		internal static bool s_quit;
+
+		/// Ends the app: the host stops after the command that quit.
+		public static void Quit() { Console.Out.WriteLine("[device] Quit"); s_quit = true; }
 	}
 
 	/// Writes to standard output; warnings start with "[warning] ", errors with "[error] ".

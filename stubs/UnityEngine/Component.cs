@@ -62,6 +62,7 @@ namespace UnityEngine
 		internal bool m_enableLive;   // OnEnable ran and OnDisable has not: active, enabled, awake
 		internal bool m_started;
 		bool m_startQueued;
+		int m_enabledPass;   // the message pass in which OnEnable last ran
 		internal int m_coroutineCount;
 		Messages m_messages;
 
@@ -84,6 +85,7 @@ namespace UnityEngine
 			if (m_enabled && !m_enableLive)
 			{
 				m_enableLive = true;
+				m_enabledPass = s_pass;
 				if (!m_started && !m_startQueued) { m_startQueued = true; s_startQueue.Add(this); }
 				Call(messages.OnEnable, null);
 			}
@@ -120,10 +122,13 @@ namespace UnityEngine
 
 		internal const int FixedUpdateMsg = 0, UpdateMsg = 1, LateUpdateMsg = 2, OnGUIMsg = 3;
 		static GameObject[] s_buffer = new GameObject[256];
+		static int s_pass;
 
-		/// One message to every started, enabled behaviour of every active object, in creation order.
+		/// One message to every started, enabled behaviour of every active object, in creation order;
+		/// one enabled during the pass gets the message from the next pass on.
 		internal static void Dispatch(int which)
 		{
+			s_pass++;
 			int n = GameObject.s_all.Count;
 			if (s_buffer.Length < n) { s_buffer = new GameObject[n * 2]; }
 			GameObject.s_all.CopyTo(s_buffer);
@@ -136,7 +141,7 @@ namespace UnityEngine
 				for (int j = 0; j < comps.Count; j++)
 				{
 					MonoBehaviour mb = comps[j] as MonoBehaviour;
-					if ((object)mb == null || !mb.m_enableLive || mb.m_destroyed) { continue; }
+					if ((object)mb == null || !mb.m_enableLive || mb.m_destroyed || mb.m_enabledPass == s_pass) { continue; }
 					if (!mb.m_started && which != OnGUIMsg) { continue; }
 					Messages m = mb.messages;
 					MethodInfo method = which == UpdateMsg ? m.Update : which == FixedUpdateMsg ? m.FixedUpdate : which == LateUpdateMsg ? m.LateUpdate : m.OnGUI;

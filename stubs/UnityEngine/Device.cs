@@ -1,6 +1,6 @@
 // Stand-in for the engine (UnityEngine): the phone's side. AndroidJavaObject stands in for the
 // Java plugins (alert, store, deep link, share): each call prints `[device] CLASS.METHOD(arg, arg)`
-// to Console.Out and answers plainly. TouchScreenKeyboard keeps its text.
+// to Console.Out and answers plainly. TouchScreenKeyboard keeps its text until the host types into it.
 using System;
 using System.Globalization;
 using System.Text;
@@ -74,54 +74,40 @@ namespace UnityEngine
 	public enum TouchScreenKeyboardType
 	{
 		Default = 0,
-		ASCIICapable = 1,
-		NumbersAndPunctuation = 2,
-		URL = 3,
-		NumberPad = 4,
-		PhonePad = 5,
-		NamePhonePad = 6,
-		EmailAddress = 7,
 	}
 
 	/// <summary>
-	/// The on-screen keyboard: keeps its text; setting active to false closes it, which marks it done.
+	/// The on-screen keyboard: keeps its text until the user (the host's Type) finishes it, which marks it done.
 	/// </summary>
 	public class TouchScreenKeyboard
 	{
+		internal static TouchScreenKeyboard s_open;
+
 		string m_text;
-		bool m_active;
 		bool m_done;
 
 		TouchScreenKeyboard(string text)
 		{
 			m_text = text ?? "";
-			m_active = true;
 		}
 
 		public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType, bool autocorrection,
 			bool multiline, bool secure, bool alert, string textPlaceholder)
 		{
 			Console.Out.WriteLine("[device] TouchScreenKeyboard.Open(" + AndroidJavaObject.FormatArgs(new object[] { text, keyboardType }) + ")");
-			return new TouchScreenKeyboard(text);
+			s_open = new TouchScreenKeyboard(text);
+			return s_open;
+		}
+
+		internal void Finish(string text)
+		{
+			m_text = text;
+			m_done = true;
 		}
 
 		public string text
 		{
 			get { return m_text; }
-			set { m_text = value ?? ""; }
-		}
-
-		public bool active
-		{
-			get { return m_active; }
-			set
-			{
-				if (m_active && !value)
-				{
-					m_done = true;
-				}
-				m_active = value;
-			}
 		}
 
 		public bool done

@@ -16,6 +16,9 @@ namespace UnityEngine
 		/// Raised by Reset.
 		public static event Action Resetting;
 
+		/// True once the app has called Application.Quit.
+		public static bool Quitting { get { return Application.s_quit; } }
+
 		static readonly List<string> s_guiLabels = new List<string>();
 
 		/// Texts of GUI.Label/GUI.Button drawn in the last OnGUI pass, in order.
@@ -83,6 +86,8 @@ namespace UnityEngine
 			Random.Reseed();
 			PlayerPrefs.Reset();
 			s_guiLabels.Clear();
+			Application.s_quit = false;
+			TouchScreenKeyboard.s_open = null;
 		}
 
 		public static void SetKey(KeyCode key, bool held) { Input.SetKey(key, held); }
@@ -105,6 +110,16 @@ namespace UnityEngine
 				}
 			}
 			if (paused) { PlayerPrefs.SaveIfLoaded(); }
+		}
+
+		/// The user types that text into the open on-screen keyboard and closes it; false if none is open.
+		public static bool Type(string text)
+		{
+			TouchScreenKeyboard keyboard = TouchScreenKeyboard.s_open;
+			if (keyboard == null) { return false; }
+			TouchScreenKeyboard.s_open = null;
+			keyboard.Finish(text);
+			return true;
 		}
 
 		/// As a native plugin's UnitySendMessage: method(arg) on the active object of that name.

@@ -80,7 +80,7 @@ public class JobTests
 		screen = play.Do("click ShareButton");
 		byte[] png = File.ReadAllBytes(Path.Combine(World.DataDir, "Screenshot.png"));
 		Assert.Equal(new byte[] { 137, 80, 78, 71 }, png.Take(4).ToArray());
-		Assert.Contains("NativeShare.shareMsgAndPhoto(EGG-cellent! I reached " + score + " meters", screen);
+		Assert.Contains("NativeShare.shareMsgAndPhoto(" + string.Format(OGKeyTech.OGNativeShareMessage, score), screen);
 
 		play.Do("click RetryButton");
 		play.Do("wait 1.5");
@@ -281,7 +281,12 @@ public class JobTests
 		Assert.Contains("Add 500 Coins, Total Coins: 500", Host.GuiLabels);
 
 		screen = play.Do("click Print OGConstant");
-		Assert.Contains("eggcar", screen);
+		Assert.Contains(OGKey.Sku, screen);
+
+		OG.NativeHelper.LogEnabled = true;
+		play.Do("click Show Keyboard");
+		screen = play.Do("type Hello there");
+		Assert.Contains("Text=[Hello there]", screen);
 
 		play.Do("click Close");
 		Assert.DoesNotContain("[ Game Hack ]", Host.GuiLabels);
@@ -303,10 +308,14 @@ public class JobTests
 		play.Do("press escape");
 		Assert.False(World.Visible<PausePopupScene>());
 		Assert.True(World.Visible<IngameScene>());
+		play.Do("press escape");
+		Assert.True(World.Visible<PausePopupScene>());
+		play.Do("press escape");
 
 		play.Do("click PauseButton");
 		play.Do("click PauseHomeButton");
 		string screen = play.Do("press escape");
 		Assert.Contains("[device] Quit", screen);
+		Assert.True(Host.Quitting);
 	}
 }

@@ -20,7 +20,7 @@ static class World
 	/// first.</summary>
 	public static Play Start(string remoteConfig = null, string gameDbXml = null)
 	{
-		DataDir = Path.Combine(Path.GetTempPath(), "egg-car-tests", Guid.NewGuid().ToString("N"));
+		DataDir = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(DataDir);
 		Environment.SetEnvironmentVariable("GAME_DATA_DIR", DataDir);
 		string configPath = null;
