@@ -2,8 +2,5 @@
 /// Screen corner of the backdoor knob.
 /// </summary>
 public enum BackdoorKnobPosition {
-	TopLeft,
-	TopRight,
-	BottomLeft,
-	BottomRight
+	TopRight
 }

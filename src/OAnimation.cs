@@ -8,8 +8,6 @@ public abstract class OAnimation : MonoBehaviour {
 
 	public string animationName;
 	public float animationDuration = 0.5f;
-	public float delay;
-	public LeanTweenType ease = LeanTweenType.linear;
 
 	/// <summary>
 	/// Puts the object back in its starting state.
@@ -24,10 +22,11 @@ public abstract class OAnimation : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Applies the delay and ease of this animation to its tween.
+	/// Applies the base settings of this animation to its tween: none are set, so it stays
+	/// linear with no delay.
 	/// </summary>
 	protected LTDescr ApplyBaseSettings (LTDescr tween) {
-		return tween.setDelay(delay).setEase(ease);
+		return tween;
 	}
 
 	/// <summary>

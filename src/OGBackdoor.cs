@@ -24,7 +24,6 @@ public class OGBackdoor : Singleton<OGBackdoor> {
     }
     private readonly List<Entry> m_entries = new List<Entry>();
 
-    private BackdoorKnobPosition m_knobPosition;
     private Color m_knobTextColor = Color.white;
     private bool m_isKnobShown;
     private bool m_isOpen;
@@ -39,8 +38,10 @@ public class OGBackdoor : Singleton<OGBackdoor> {
     }
 
     #region Setup
+    /// <summary>
+    /// The knob sits in the top right corner, the one position the game asks for.
+    /// </summary>
     public void Init(BackdoorKnobPosition knobPosition) {
-        m_knobPosition = knobPosition;
     }
 
     public void SetKnobTextColor(Color color) {
@@ -129,9 +130,7 @@ public class OGBackdoor : Singleton<OGBackdoor> {
     private void DrawKnob() {
         float width = Screen.width / 4f;
         float height = Screen.height / 16f;
-        bool right = m_knobPosition == BackdoorKnobPosition.TopRight || m_knobPosition == BackdoorKnobPosition.BottomRight;
-        bool bottom = m_knobPosition == BackdoorKnobPosition.BottomLeft || m_knobPosition == BackdoorKnobPosition.BottomRight;
-        Rect rect = new Rect(right ? Screen.width - width : 0f, bottom ? Screen.height - height : 0f, width, height);
+        Rect rect = new Rect(Screen.width - width, 0f, width, height);
 
         Color oldColor = GUI.contentColor;
         GUI.contentColor = m_knobTextColor;

@@ -25,15 +25,12 @@ public class OGDatastore : Singleton<OGDatastore> {
 
     #region Public Methods
     /// <summary>
-    /// Loads the game db, or creates it when there is no file yet. A created one is virgin, so
-    /// OGEngineDmz.InitGameDb takes the new-user path; InitGameDb then clears the flag and saves.
+    /// Loads the game db, or creates it when there is no file yet. A created one is virgin (the
+    /// field's default), so OGEngineDmz.InitGameDb takes the new-user path; InitGameDb then clears
+    /// the flag and saves.
     /// </summary>
     public void Init() {
-        bool isNew = !File.Exists(PathOf(typeof(GameDb)));
         m_gameDb = GetModel<GameDb>();
-        if (isNew) {
-            m_gameDb.isVirginDb = true;
-        }
     }
 
     public void SaveGameDbToDisk() {

@@ -9,7 +9,6 @@ using UnityEngine.UI;
 
 public enum LeanTweenType
 {
-	notUsed,
 	linear,
 	easeInOutSine,
 	easeOutBack,

@@ -13,12 +13,10 @@ public class OGIap : Singleton<OGIap> {
     public event Action<string, bool> OnPurchaseProductComplete;
     public event Action<string, bool> OnRestoreProductComplete;
 
-    private List<OGIapProductData> m_products = new List<OGIapProductData>();
     private bool m_answerPaid;
 
     public void Init(string androidBase64RsaPublicKey, List<OGIapProductData> products) {
-        m_products = products ?? new List<OGIapProductData>();
-        Debug.Log("OGIap: Init (" + m_products.Count + " products)");
+        Debug.Log("OGIap: Init (" + (products == null ? 0 : products.Count) + " products)");
     }
 
     /// <summary>

@@ -9,7 +9,7 @@ using System.Text;
 
 namespace UnityEngine
 {
-	/// Simulated: every frame advances Host.Step unscaled seconds.
+	/// Simulated: every frame advances StepSeconds unscaled seconds.
 	public static class Time
 	{
 		internal const double StepSeconds = 0.02;
@@ -20,12 +20,9 @@ namespace UnityEngine
 		public static int frameCount { get; private set; }
 		public static float deltaTime { get { return s_inFixed ? fixedDeltaTime : (float)(StepSeconds * s_timeScale); } }
 		public static float unscaledDeltaTime { get { return (float)StepSeconds; } }
-		public static float smoothDeltaTime { get { return deltaTime; } }
 		public static float time { get { return (float)(s_inFixed ? s_fixedTime : s_time); } }
-		public static float timeSinceLevelLoad { get { return time; } }
 		public static float unscaledTime { get { return (float)s_unscaledTime; } }
 		public static float realtimeSinceStartup { get { return (float)s_unscaledTime; } }
-		public static float fixedTime { get { return (float)s_fixedTime; } }
 		public static float fixedDeltaTime { get; set; } = 0.02f;
 		public static float timeScale { get { return s_timeScale; } set { s_timeScale = Math.Max(0f, value); } }
 
@@ -58,24 +55,7 @@ namespace UnityEngine
 
 	public enum KeyCode
 	{
-		None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
-		Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-		A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-		UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276,
-		LeftShift = 304, LeftControl = 306, Menu = 319,
-		Mouse0 = 323, Mouse1 = 324, Mouse2 = 325
-	}
-
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-
-	public struct Touch
-	{
-		public int fingerId { get; set; }
-		public Vector2 position { get; set; }
-		public Vector2 deltaPosition { get; set; }
-		public float deltaTime { get; set; }
-		public int tapCount { get; set; }
-		public TouchPhase phase { get; set; }
+		Escape = 27, RightArrow = 275, LeftArrow = 276
 	}
 
 	/// Keys and one pointer (touch 0 and mouse button 0), set by the host; down/up edges are taken at the
@@ -85,9 +65,8 @@ namespace UnityEngine
 		static readonly HashSet<KeyCode> s_wanted = new HashSet<KeyCode>();
 		static readonly HashSet<KeyCode> s_held = new HashSet<KeyCode>();
 		static readonly HashSet<KeyCode> s_down = new HashSet<KeyCode>();
-		static readonly HashSet<KeyCode> s_up = new HashSet<KeyCode>();
 		static bool s_pointerWanted, s_pointerHeld, s_pointerDown, s_pointerUp;
-		static Vector2 s_pointerWantedPos, s_pointerPos, s_pointerDelta;
+		static Vector2 s_pointerWantedPos, s_pointerPos;
 
 		internal static void SetKey(KeyCode key, bool held) { if (held) { s_wanted.Add(key); } else { s_wanted.Remove(key); } }
 
@@ -96,61 +75,36 @@ namespace UnityEngine
 		internal static void BeginFrame()
 		{
 			s_down.Clear();
-			s_up.Clear();
 			foreach (KeyCode k in s_wanted) { if (!s_held.Contains(k)) { s_down.Add(k); } }
-			foreach (KeyCode k in s_held) { if (!s_wanted.Contains(k)) { s_up.Add(k); } }
 			s_held.Clear();
 			s_held.UnionWith(s_wanted);
 			s_pointerDown = s_pointerWanted && !s_pointerHeld;
 			s_pointerUp = !s_pointerWanted && s_pointerHeld;
 			s_pointerHeld = s_pointerWanted;
-			s_pointerDelta = s_pointerDown ? Vector2.zero : s_pointerWantedPos - s_pointerPos;
 			s_pointerPos = s_pointerWantedPos;
 		}
 
 		internal static void Reset()
 		{
-			s_wanted.Clear(); s_held.Clear(); s_down.Clear(); s_up.Clear();
+			s_wanted.Clear(); s_held.Clear(); s_down.Clear();
 			s_pointerWanted = s_pointerHeld = s_pointerDown = s_pointerUp = false;
-			s_pointerWantedPos = s_pointerPos = s_pointerDelta = Vector2.zero;
+			s_pointerWantedPos = s_pointerPos = Vector2.zero;
 		}
 
 		public static bool GetKey(KeyCode key) { return s_held.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return s_down.Contains(key); }
-		public static bool GetKeyUp(KeyCode key) { return s_up.Contains(key); }
-		public static bool anyKey { get { return s_held.Count > 0 || s_pointerHeld; } }
-		public static bool anyKeyDown { get { return s_down.Count > 0 || s_pointerDown; } }
 
 		public static bool GetMouseButton(int button) { return button == 0 && s_pointerHeld; }
 		public static bool GetMouseButtonDown(int button) { return button == 0 && s_pointerDown; }
 		public static bool GetMouseButtonUp(int button) { return button == 0 && s_pointerUp; }
 		public static Vector3 mousePosition { get { return s_pointerPos; } }
-
-		public static bool touchSupported { get { return true; } }
-		public static bool multiTouchEnabled { get; set; }
-		public static int touchCount { get { return s_pointerHeld || s_pointerUp ? 1 : 0; } }
-		public static Touch[] touches { get { return touchCount == 0 ? new Touch[0] : new[] { GetTouch(0) }; } }
-
-		public static Touch GetTouch(int index)
-		{
-			if (index != 0 || touchCount == 0) { throw new ArgumentException("Index out of bounds."); }
-			TouchPhase phase = s_pointerDown ? TouchPhase.Began : s_pointerUp ? TouchPhase.Ended
-				: s_pointerDelta.sqrMagnitude > 0f ? TouchPhase.Moved : TouchPhase.Stationary;
-			return new Touch { fingerId = 0, position = s_pointerPos, deltaPosition = s_pointerDelta, deltaTime = Time.unscaledDeltaTime, tapCount = 1, phase = phase };
-		}
 	}
 
-	/// Portrait 640x1136 unless the host sets another size.
+	/// Portrait 640x1136.
 	public static class Screen
 	{
-		public static int width { get; private set; } = 640;
-		public static int height { get; private set; } = 1136;
-		public static float dpi { get { return 326f; } }
-		public static bool fullScreen { get; set; }
-
-		public static void SetResolution(int w, int h, bool fullscreen) { width = w; height = h; fullScreen = fullscreen; }
-
-		internal static void Reset() { width = 640; height = 1136; fullScreen = false; }
+		public static int width { get { return 640; } }
+		public static int height { get { return 1136; } }
 	}
 
 	public enum RuntimePlatform
@@ -166,11 +120,8 @@ namespace UnityEngine
 	{
 		public static bool isEditor { get { return false; } }
 		public static bool isPlaying { get { return true; } }
-		public static bool isMobilePlatform { get { return false; } }
 		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
 		public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
-		public static int targetFrameRate { get; set; } = -1;
-		public static bool runInBackground { get; set; }
 
 		/// $GAME_DATA_DIR (read on every call), else ~/.local/share/game-data; created if missing.
 		public static string persistentDataPath
@@ -198,21 +149,12 @@ namespace UnityEngine
 	/// Writes to standard output; warnings start with "[warning] ", errors with "[error] ".
 	public static class Debug
 	{
-		public static bool isDebugBuild { get { return false; } }
-
 		public static void Log(object message) { Write("", message); }
-		public static void Log(object message, Object context) { Write("", message); }
 		public static void LogFormat(string format, params object[] args) { Write("", Format(format, args)); }
 		public static void LogWarning(object message) { Write("[warning] ", message); }
-		public static void LogWarning(object message, Object context) { Write("[warning] ", message); }
-		public static void LogWarningFormat(string format, params object[] args) { Write("[warning] ", Format(format, args)); }
 		public static void LogError(object message) { Write("[error] ", message); }
-		public static void LogError(object message, Object context) { Write("[error] ", message); }
 		public static void LogErrorFormat(string format, params object[] args) { Write("[error] ", Format(format, args)); }
 		public static void LogException(Exception exception) { Write("[error] ", exception); }
-
-		public static void Assert(bool condition) { if (!condition) { Write("[error] ", "Assertion failed"); } }
-		public static void Assert(bool condition, object message) { if (!condition) { Write("[error] ", message); } }
 
 		static string Format(string format, object[] args)
 		{
@@ -255,18 +197,8 @@ namespace UnityEngine
 
 		internal static void SaveIfLoaded() { if (s_values != null) { Save(); } }
 
-		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int defaultValue) { object v; return Values.TryGetValue(key, out v) && v is int ? (int)v : defaultValue; }
 		public static void SetInt(string key, int value) { Values[key] = value; }
-		public static float GetFloat(string key) { return GetFloat(key, 0f); }
-		public static float GetFloat(string key, float defaultValue) { object v; return Values.TryGetValue(key, out v) && v is float ? (float)v : defaultValue; }
-		public static void SetFloat(string key, float value) { Values[key] = value; }
-		public static string GetString(string key) { return GetString(key, ""); }
-		public static string GetString(string key, string defaultValue) { object v; return Values.TryGetValue(key, out v) && v is string ? (string)v : defaultValue; }
-		public static void SetString(string key, string value) { Values[key] = value ?? ""; }
-		public static bool HasKey(string key) { return Values.ContainsKey(key); }
-		public static void DeleteKey(string key) { Values.Remove(key); }
-		public static void DeleteAll() { Values.Clear(); }
 
 		public static void Save()
 		{

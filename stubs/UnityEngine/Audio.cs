@@ -38,7 +38,6 @@ namespace UnityEngine
 		[NonSerialized] bool m_paused;
 		[NonSerialized] float m_time;          // seconds into the clip when last sampled
 		[NonSerialized] float m_sampledAt;     // unscaled time of that sample
-		[NonSerialized] float m_oneShotsEndAt = -1f;
 
 		public AudioClip clip
 		{
@@ -75,17 +74,8 @@ namespace UnityEngine
 			get
 			{
 				Sample();
-				return m_playing || Time.unscaledTime < m_oneShotsEndAt;
+				return m_playing;
 			}
-		}
-
-		/// <summary>
-		/// Seconds into the clip.
-		/// </summary>
-		public float time
-		{
-			get { Sample(); return m_time; }
-			set { Sample(); m_time = Math.Max(0f, value); }
 		}
 
 		public void Play()
@@ -105,7 +95,6 @@ namespace UnityEngine
 			m_playing = false;
 			m_paused = false;
 			m_time = 0f;
-			m_oneShotsEndAt = -1f;
 		}
 
 		public void Pause()
@@ -126,21 +115,6 @@ namespace UnityEngine
 				m_playing = true;
 				m_sampledAt = Time.unscaledTime;
 			}
-		}
-
-		public void PlayOneShot(AudioClip clip)
-		{
-			PlayOneShot(clip, 1f);
-		}
-
-		public void PlayOneShot(AudioClip clip, float volumeScale)
-		{
-			if (clip == null)
-			{
-				return;
-			}
-			float pitch = Math.Abs(m_pitch) > 0.0001f ? Math.Abs(m_pitch) : 1f;
-			m_oneShotsEndAt = Math.Max(m_oneShotsEndAt, Time.unscaledTime + clip.length / pitch);
 		}
 
 		/// <summary>

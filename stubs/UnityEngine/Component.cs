@@ -14,25 +14,12 @@ namespace UnityEngine
 
 		public GameObject gameObject { get { return m_gameObject; } }
 		public Transform transform { get { return m_gameObject.transform; } }
-		public string tag { get { return m_gameObject.tag; } set { m_gameObject.tag = value; } }
-		public bool CompareTag(string t) { return m_gameObject.CompareTag(t); }
 
 		public T GetComponent<T>() { return m_gameObject.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return m_gameObject.GetComponent(type); }
 		public T[] GetComponents<T>() { return m_gameObject.GetComponents<T>(); }
-		public T GetComponentInChildren<T>() { return m_gameObject.GetComponentInChildren<T>(false); }
-		public T GetComponentInChildren<T>(bool includeInactive) { return m_gameObject.GetComponentInChildren<T>(includeInactive); }
 		public T[] GetComponentsInChildren<T>() { return m_gameObject.GetComponentsInChildren<T>(false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return m_gameObject.GetComponentsInChildren<T>(includeInactive); }
 		public T GetComponentInParent<T>() { return m_gameObject.GetComponentInParent<T>(); }
-		public T[] GetComponentsInParent<T>(bool includeInactive = false) { return m_gameObject.GetComponentsInParent<T>(includeInactive); }
-
-		public void SendMessage(string methodName) { m_gameObject.SendMessage(methodName); }
-		public void SendMessage(string methodName, object value) { m_gameObject.SendMessage(methodName, value); }
-		public void SendMessage(string methodName, SendMessageOptions options) { m_gameObject.SendMessage(methodName, options); }
-		public void SendMessage(string methodName, object value, SendMessageOptions options) { m_gameObject.SendMessage(methodName, value, options); }
-		public void BroadcastMessage(string methodName, SendMessageOptions options) { m_gameObject.BroadcastMessage(methodName, options); }
-		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options) { m_gameObject.BroadcastMessage(methodName, parameter, options); }
 	}
 
 	public class Behaviour : Component
@@ -52,8 +39,6 @@ namespace UnityEngine
 				if (value) { mb.AwakeAndEnable(); } else { mb.Disable(); }
 			}
 		}
-
-		public bool isActiveAndEnabled { get { return m_enabled && !m_destroyed && m_gameObject.activeInHierarchy; } }
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -67,8 +52,6 @@ namespace UnityEngine
 		Messages m_messages;
 
 		internal Messages messages { get { return m_messages ?? (m_messages = Messages.Get(GetType())); } }
-
-		public static void print(object message) { Debug.Log(message); }
 
 		#region Lifecycle
 		static readonly List<MonoBehaviour> s_startQueue = new List<MonoBehaviour>();
@@ -220,17 +203,6 @@ namespace UnityEngine
 		{
 			if (m_coroutineCount == 0) { return; }
 			foreach (Coroutine co in Coroutine.s_running) { if (co.m_owner == this && co.m_name == methodName) { co.Finish(); } }
-		}
-
-		public void StopCoroutine(IEnumerator routine)
-		{
-			if (m_coroutineCount == 0) { return; }
-			foreach (Coroutine co in Coroutine.s_running) { if (co.m_owner == this && co.m_routine == routine) { co.Finish(); } }
-		}
-
-		public void StopCoroutine(Coroutine routine)
-		{
-			if (routine != null && routine.m_owner == this) { routine.Finish(); }
 		}
 
 		public void StopAllCoroutines()

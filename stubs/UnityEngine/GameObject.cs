@@ -25,11 +25,6 @@ namespace UnityEngine
 			Init(typeof(Transform), null);
 		}
 
-		public GameObject(string name, params Type[] components) : this(name)
-		{
-			foreach (Type t in components) { AddComponent(t); }
-		}
-
 		/// An inactive object under parent, for Instantiate.
 		internal GameObject(string name, Type transformType, Transform parent)
 		{
@@ -48,10 +43,8 @@ namespace UnityEngine
 		}
 
 		public Transform transform { get { return m_transform; } }
-		public GameObject gameObject { get { return this; } }
 		public int layer { get; set; }
 		public string tag { get { return m_tag; } set { m_tag = value ?? "Untagged"; } }
-		public bool CompareTag(string t) { return m_tag == t; }
 
 		#region Activation
 		public bool activeSelf { get { return m_activeSelf; } }
@@ -150,10 +143,8 @@ namespace UnityEngine
 		{
 			foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
 			{
-				foreach (Type r in new[] { req.m_Type0, req.m_Type1, req.m_Type2 })
-				{
-					if (r != null && !r.IsAbstract && (object)GetComponent(r) == null) { AddComponent(r); }
-				}
+				Type r = req.m_Type0;
+				if (r != null && !r.IsAbstract && (object)GetComponent(r) == null) { AddComponent(r); }
 			}
 			if (typeof(Transform).IsAssignableFrom(type))
 			{
@@ -256,16 +247,6 @@ namespace UnityEngine
 			}
 			return default(T);
 		}
-
-		public T[] GetComponentsInParent<T>(bool includeInactive = false)
-		{
-			List<T> list = new List<T>();
-			for (Transform t = m_transform; t != null; t = t.m_parent)
-			{
-				if (includeInactive || t.m_gameObject.activeInHierarchy) { list.AddRange(t.m_gameObject.GetComponents<T>()); }
-			}
-			return list.ToArray();
-		}
 		#endregion
 
 		#region Find
@@ -295,20 +276,10 @@ namespace UnityEngine
 			foreach (GameObject go in s_all) { if (go.m_tag == tag && go.activeInHierarchy) { list.Add(go); } }
 			return list.ToArray();
 		}
-
-		public static GameObject FindWithTag(string tag)
-		{
-			foreach (GameObject go in s_all) { if (go.m_tag == tag && go.activeInHierarchy) { return go; } }
-			return null;
-		}
 		#endregion
 
 		#region Messages
 		/// Calls every method of that name (any visibility, 0 or 1 parameter) on the enabled behaviours of this object.
-		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
-
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
 			if (!Deliver(methodName, value) && options == SendMessageOptions.RequireReceiver)
@@ -317,8 +288,6 @@ namespace UnityEngine
 			}
 		}
 
-		public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void BroadcastMessage(string methodName, object parameter) { BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver); }
 		public void BroadcastMessage(string methodName, SendMessageOptions options) { BroadcastMessage(methodName, null, options); }
 
 		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)

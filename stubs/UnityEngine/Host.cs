@@ -7,9 +7,6 @@ namespace UnityEngine
 {
 	public static class Host
 	{
-		/// Unscaled seconds per frame; the fixed step is the same.
-		public const float Step = 0.02f;
-
 		/// Raised once a frame after coroutines, before LateUpdate.
 		public static event Action Tweens;
 
@@ -63,7 +60,7 @@ namespace UnityEngine
 			for (int i = 0; i < frames; i++) { Frame(); }
 		}
 
-		/// Destroys every object now (OnDisable, OnDestroy), raises Resetting, resets Time, Input, GUI, Screen,
+		/// Destroys every object now (OnDisable, OnDestroy), raises Resetting, resets Time, Input, GUI,
 		/// Random and PlayerPrefs (reloaded from the file on next use).
 		public static void Reset()
 		{
@@ -82,7 +79,6 @@ namespace UnityEngine
 			Time.Reset();
 			Input.Reset();
 			GUI.Reset();
-			Screen.Reset();
 			Random.Reseed();
 			PlayerPrefs.Reset();
 			s_guiLabels.Clear();

@@ -10,10 +10,7 @@ namespace UnityEngine
 {
 	public class Object
 	{
-		static int s_nextId;
-
 		internal bool m_destroyed;
-		int m_id = ++s_nextId;
 		internal string m_name = "";
 
 		public string name
@@ -29,8 +26,6 @@ namespace UnityEngine
 				if (c != null && (object)c.m_gameObject != null) { c.m_gameObject.m_name = value; } else { m_name = value; }
 			}
 		}
-
-		public int GetInstanceID() { return m_id; }
 
 		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
@@ -61,10 +56,6 @@ namespace UnityEngine
 			if (IsNull(obj)) { return; }
 			s_pendingDestroys.Add(new Pending { obj = obj, time = Time.s_time + t });
 		}
-
-		public static void DestroyImmediate(Object obj) { DestroyNow(obj); }
-
-		public static void DontDestroyOnLoad(Object target) { }
 
 		/// Called by the host at the end of each frame.
 		internal static void ProcessDestroys()
@@ -147,7 +138,6 @@ namespace UnityEngine
 			if (srcRoot == null)
 			{
 				Object copy = (Object)original.MemberwiseClone();
-				copy.m_id = ++s_nextId;
 				copy.name = original.name + "(Clone)";
 				return copy;
 			}

@@ -44,7 +44,7 @@ namespace UnityEngine
 		float m_gravityScale = 1f;
 		bool m_isKinematic;
 		float m_drag;
-		float m_angularDrag = 0.05f;
+		internal const float AngularDrag = 0.05f;
 		Vector2 m_centerOfMass;
 
 		// State of the simulation: a body that is the root of an assembly keeps the assembly's velocity
@@ -91,12 +91,6 @@ namespace UnityEngine
 		{
 			get { return m_drag; }
 			set { m_drag = Math.Max(0f, value); }
-		}
-
-		public float angularDrag
-		{
-			get { return m_angularDrag; }
-			set { m_angularDrag = Math.Max(0f, value); }
 		}
 
 		/// <summary>
@@ -200,19 +194,6 @@ namespace UnityEngine
 					}
 				}
 				return null;
-			}
-		}
-
-		/// <summary>
-		/// World axis-aligned box around the scaled, rotated shape.
-		/// </summary>
-		public Bounds bounds
-		{
-			get
-			{
-				double cx, cy, hx, hy;
-				WorldBox(out cx, out cy, out hx, out hy);
-				return new Bounds(new Vector3((float)cx, (float)cy, transform.position.z), new Vector3((float)(2 * hx), (float)(2 * hy), 0f));
 			}
 		}
 
@@ -325,51 +306,17 @@ namespace UnityEngine
 	}
 
 	/// <summary>
-	/// Taken as the bounding box of its points (a unit box while it has none).
+	/// Taken as a unit box about its offset.
 	/// </summary>
 	public class PolygonCollider2D : Collider2D
 	{
-		Vector2[] m_points;
-
-		public Vector2[] points
-		{
-			get { return m_points != null ? (Vector2[])m_points.Clone() : new Vector2[0]; }
-			set { m_points = value != null ? (Vector2[])value.Clone() : null; }
-		}
-
-		internal override void LocalBox(out double cx, out double cy, out double hx, out double hy)
-		{
-			if (m_points == null || m_points.Length == 0)
-			{
-				base.LocalBox(out cx, out cy, out hx, out hy);
-				return;
-			}
-			double minX = double.MaxValue, minY = double.MaxValue, maxX = double.MinValue, maxY = double.MinValue;
-			foreach (Vector2 p in m_points)
-			{
-				minX = Math.Min(minX, p.x);
-				minY = Math.Min(minY, p.y);
-				maxX = Math.Max(maxX, p.x);
-				maxY = Math.Max(maxY, p.y);
-			}
-			cx = offset.x + (minX + maxX) * 0.5;
-			cy = offset.y + (minY + maxY) * 0.5;
-			hx = (maxX - minX) * 0.5;
-			hy = (maxY - minY) * 0.5;
-		}
 	}
 
 	public struct ContactPoint2D
 	{
 		internal Vector2 m_point;
-		internal Vector2 m_normal;
 
 		public Vector2 point { get { return m_point; } }
-
-		/// <summary>
-		/// Surface normal, pointing towards the collider that receives the message.
-		/// </summary>
-		public Vector2 normal { get { return m_normal; } }
 	}
 
 	/// <summary>
@@ -384,8 +331,6 @@ namespace UnityEngine
 
 		public Collider2D collider { get { return m_collider; } }
 
-		public Rigidbody2D rigidbody { get { return m_rigidbody; } }
-
 		/// <summary>
 		/// The other body's object, or the other collider's object when it has no body.
 		/// </summary>
@@ -393,8 +338,6 @@ namespace UnityEngine
 		{
 			get { return (object)m_rigidbody != null ? m_rigidbody.gameObject : m_collider.gameObject; }
 		}
-
-		public Transform transform { get { return gameObject.transform; } }
 
 		public ContactPoint2D[] contacts { get { return m_contacts; } }
 
@@ -981,7 +924,7 @@ namespace UnityEngine
 					Rigidbody2D r = asm.root;
 					asm.vx /= 1 + dt * r.drag;
 					asm.vy /= 1 + dt * r.drag;
-					asm.w /= 1 + dt * r.angularDrag;
+					asm.w /= 1 + dt * Rigidbody2D.AngularDrag;
 				}
 				foreach (Rigidbody2D b in asm.members)
 				{
@@ -1539,8 +1482,8 @@ namespace UnityEngine
 				double rx = info.hasRel ? info.relX : Vx(b, py) - Vx(a, py);
 				double ry = info.hasRel ? info.relY : Vy(b, px) - Vy(a, px);
 				Vector2 point = new Vector2((float)px, (float)py);
-				messages.Add(CollisionMessage("OnCollisionEnter2D", a, b, point, new Vector2((float)nx, (float)ny), new Vector2((float)rx, (float)ry)));
-				messages.Add(CollisionMessage("OnCollisionEnter2D", b, a, point, new Vector2((float)-nx, (float)-ny), new Vector2((float)-rx, (float)-ry)));
+				messages.Add(CollisionMessage("OnCollisionEnter2D", a, b, point, new Vector2((float)rx, (float)ry)));
+				messages.Add(CollisionMessage("OnCollisionEnter2D", b, a, point, new Vector2((float)-rx, (float)-ry)));
 			}
 			foreach (KeyValuePair<PairKey, PairInfo> kv in s_touching)
 			{
@@ -1569,7 +1512,7 @@ namespace UnityEngine
 			}
 		}
 
-		static Message CollisionMessage(string name, Col self, Col other, Vector2 point, Vector2 normal, Vector2 rel)
+		static Message CollisionMessage(string name, Col self, Col other, Vector2 point, Vector2 rel)
 		{
 			Message m = new Message();
 			m.name = name;
@@ -1578,7 +1521,6 @@ namespace UnityEngine
 			m.otherBody = other.body;
 			m.hasContact = true;
 			m.contact.m_point = point;
-			m.contact.m_normal = normal;
 			m.rel = rel;
 			return m;
 		}

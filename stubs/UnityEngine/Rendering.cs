@@ -87,7 +87,6 @@ namespace UnityEngine
 
 	public sealed class Sprite : Object
 	{
-		Texture2D m_texture;
 		Rect m_rect;
 		Vector2 m_pivot;            // normalized
 		float m_pixelsPerUnit = 100f;
@@ -107,7 +106,6 @@ namespace UnityEngine
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit)
 		{
 			Sprite sprite = new Sprite();
-			sprite.m_texture = texture;
 			sprite.m_rect = rect;
 			sprite.m_pivot = pivot;
 			sprite.m_pixelsPerUnit = pixelsPerUnit > 0f ? pixelsPerUnit : 100f;
@@ -117,17 +115,6 @@ namespace UnityEngine
 			}
 			return sprite;
 		}
-
-		public Texture2D texture { get { return m_texture; } }
-
-		public Rect rect { get { return m_rect; } }
-
-		public float pixelsPerUnit { get { return m_pixelsPerUnit; } }
-
-		/// <summary>
-		/// In pixels from the rect's corner.
-		/// </summary>
-		public Vector2 pivot { get { return new Vector2(m_pivot.x * m_rect.width, m_pivot.y * m_rect.height); } }
 
 		/// <summary>
 		/// In world units about the pivot.
@@ -167,13 +154,13 @@ namespace UnityEngine
 		{
 		}
 
-		public virtual int width
+		public int width
 		{
 			get { return m_width; }
 			set { m_width = value; }
 		}
 
-		public virtual int height
+		public int height
 		{
 			get { return m_height; }
 			set { m_height = value; }
@@ -212,26 +199,7 @@ namespace UnityEngine
 
 		public TextureFormat format { get { return m_format; } }
 
-		public override int width
-		{
-			get { return m_width; }
-			set { throw new NotSupportedException("Can't set the width of a Texture2D."); }
-		}
-
-		public override int height
-		{
-			get { return m_height; }
-			set { throw new NotSupportedException("Can't set the height of a Texture2D."); }
-		}
-
 		#region Pixels
-		/// <summary>
-		/// Outside the texture the coordinates wrap (Repeat) or clamp (Clamp).
-		/// </summary>
-		public Color GetPixel(int x, int y)
-		{
-			return m_pixels[Index(x, y)];
-		}
 
 		public void SetPixel(int x, int y, Color color)
 		{
@@ -256,10 +224,6 @@ namespace UnityEngine
 		/// Nothing is drawn, so nothing is read: the pixels stay as they are.
 		/// </summary>
 		public void ReadPixels(Rect source, int destX, int destY)
-		{
-		}
-
-		public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps)
 		{
 		}
 
@@ -556,19 +520,10 @@ namespace UnityEngine
 	/// </summary>
 	public sealed class RenderTexture : Texture
 	{
-		int m_depth;
-
 		public RenderTexture(int width, int height, int depth)
 		{
 			m_width = width;
 			m_height = height;
-			m_depth = depth;
-		}
-
-		public int depth
-		{
-			get { return m_depth; }
-			set { m_depth = value; }
 		}
 
 		public static RenderTexture active { get; set; }
@@ -640,11 +595,6 @@ namespace UnityEngine
 			set { m_aspect = value; }
 		}
 
-		public void ResetAspect()
-		{
-			m_aspect = -1f;
-		}
-
 		public RenderTexture targetTexture
 		{
 			get { return m_targetTexture; }
@@ -679,15 +629,6 @@ namespace UnityEngine
 			float y = cam.y + (position.y / Math.Max(1, pixelHeight) * 2f - 1f) * halfH;
 			return new Vector3(x, y, cam.z + position.z);
 		}
-
-		public Vector3 WorldToScreenPoint(Vector3 position)
-		{
-			Vector3 cam = transform.position;
-			float halfH = m_orthographicSize, halfW = halfH * aspect;
-			float x = ((position.x - cam.x) / halfW + 1f) * 0.5f * pixelWidth;
-			float y = ((position.y - cam.y) / halfH + 1f) * 0.5f * pixelHeight;
-			return new Vector3(x, y, position.z - cam.z);
-		}
 	}
 
 	public sealed class TextMesh : Component
@@ -716,25 +657,11 @@ namespace UnityEngine
 	}
 
 	/// <summary>
-	/// Plays nothing: Play, Stop and Clear are kept as state.
+	/// Plays nothing.
 	/// </summary>
 	public sealed class ParticleSystem : Component
 	{
-		[NonSerialized] bool m_isPlaying;
-
-		public bool isPlaying { get { return m_isPlaying; } }
-
 		public void Play()
-		{
-			m_isPlaying = true;
-		}
-
-		public void Stop()
-		{
-			m_isPlaying = false;
-		}
-
-		public void Clear()
 		{
 		}
 	}

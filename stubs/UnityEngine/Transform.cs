@@ -59,9 +59,6 @@ namespace UnityEngine
 			}
 		}
 
-		public int childCount { get { return m_children.Count; } }
-		public Transform GetChild(int index) { return m_children[index]; }
-
 		/// A child by name, or a path "a/b" below this transform.
 		public Transform Find(string n)
 		{
@@ -75,24 +72,6 @@ namespace UnityEngine
 			}
 			return t;
 		}
-
-		public bool IsChildOf(Transform p)
-		{
-			for (Transform t = this; t != null; t = t.m_parent) { if (t == p) { return true; } }
-			return false;
-		}
-
-		public int GetSiblingIndex() { return m_parent != null ? m_parent.m_children.IndexOf(this) : 0; }
-
-		public void SetSiblingIndex(int index)
-		{
-			if (m_parent == null) { return; }
-			m_parent.m_children.Remove(this);
-			m_parent.m_children.Insert(Math.Max(0, Math.Min(index, m_parent.m_children.Count)), this);
-		}
-
-		public void SetAsFirstSibling() { SetSiblingIndex(0); }
-		public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
 
 		public IEnumerator GetEnumerator() { return m_children.ToArray().GetEnumerator(); }
 		#endregion
@@ -125,7 +104,6 @@ namespace UnityEngine
 		}
 
 		public Vector3 right { get { return RotateZ(Vector3.right, WorldEuler().z); } }
-		public Vector3 up { get { return RotateZ(Vector3.up, WorldEuler().z); } }
 
 		/// A point in this transform's local space to world space.
 		public Vector3 TransformPoint(Vector3 p)
@@ -141,10 +119,6 @@ namespace UnityEngine
 			v = RotateZ(v, -m_localEuler.z);
 			return new Vector3(Div(v.x, m_localScale.x), Div(v.y, m_localScale.y), Div(v.z, m_localScale.z));
 		}
-
-		public Vector3 TransformDirection(Vector3 d) { return RotateZ(d, WorldEuler().z); }
-
-		public void Translate(Vector3 d) { position = position + TransformDirection(d); }
 
 		Vector3 WorldEuler()
 		{
@@ -176,8 +150,5 @@ namespace UnityEngine
 	public sealed class RectTransform : Transform
 	{
 		RectTransform() { }
-
-		public Vector2 anchoredPosition { get { return localPosition; } set { localPosition = new Vector3(value.x, value.y, localPosition.z); } }
-		public Vector2 sizeDelta { get; set; }
 	}
 }

@@ -13,8 +13,6 @@ namespace UnityEngine.Events
 		List<UnityAction> m_calls = new List<UnityAction>();
 
 		public void AddListener(UnityAction call) { m_calls.Add(call); }
-		public void RemoveListener(UnityAction call) { m_calls.Remove(call); }
-		public void RemoveAllListeners() { m_calls.Clear(); }
 
 		/// Calls every listener in the order they were added.
 		public void Invoke()
@@ -31,7 +29,6 @@ namespace UnityEngine
 	{
 		public float alpha { get; set; } = 1f;
 		public bool interactable { get; set; } = true;
-		public bool blocksRaycasts { get; set; } = true;
 		public bool ignoreParentGroups { get; set; }
 	}
 }
@@ -41,7 +38,6 @@ namespace UnityEngine.UI
 	public abstract class Graphic : MonoBehaviour
 	{
 		public Color color { get; set; } = Color.white;
-		public bool raycastTarget { get; set; } = true;
 	}
 
 	public abstract class MaskableGraphic : Graphic { }
@@ -51,15 +47,11 @@ namespace UnityEngine.UI
 		string m_text = "";
 
 		public string text { get { return m_text; } set { m_text = value ?? ""; } }
-		public int fontSize { get; set; } = 14;
-		public FontStyle fontStyle { get; set; }
-		public TextAnchor alignment { get; set; }
 	}
 
 	public class Image : MaskableGraphic
 	{
 		public Sprite sprite { get; set; }
-		public float fillAmount { get; set; } = 1f;
 	}
 
 	public class Selectable : MonoBehaviour
