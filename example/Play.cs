@@ -116,7 +116,7 @@ public class Play
 	}
 
 	/// <summary>Clicks the visible, interactable button of that name that no other button covers,
-	/// else the debug panel's label of that text.</summary>
+	/// else the debug panel's label of that text; "TEXT N" picks the N-th label of that text.</summary>
 	void Click(string name)
 	{
 		Button button = UnityEngine.Object.FindObjectsOfType<Button>().FirstOrDefault(b =>
@@ -127,10 +127,17 @@ public class Play
 			button.onClick.Invoke();
 			return;
 		}
-		string label = Host.GuiLabels.FirstOrDefault(l => l.Trim() == name);
-		if (label != null)
+		Func<string, int[]> places = text => Enumerable.Range(0, Host.GuiLabels.Count)
+			.Where(i => Host.GuiLabels[i].Trim() == text).ToArray();
+		int[] labels = places(name);
+		int space = name.LastIndexOf(' '), n = 1;
+		if (labels.Length == 0 && space > 0 && int.TryParse(name.Substring(space + 1), out n))
 		{
-			Host.ClickLabel(label);
+			labels = places(name.Substring(0, space).Trim());
+		}
+		if (n >= 1 && n <= labels.Length)
+		{
+			Host.ClickLabel(labels[n - 1]);
 			return;
 		}
 		m_log.WriteLine("no button or label: " + name);

@@ -1,5 +1,5 @@
 // Stand-in for the engine (UnityEngine): IMGUI. Nothing is drawn: GUI.Label and GUI.Button texts are recorded
-// in Host.GuiLabels, and GUI.Button returns true once when the host clicked that text (Host.ClickLabel).
+// in Host.GuiLabels, and GUI.Button returns true once when the host clicked its place in that list (Host.ClickLabel).
 using System;
 
 namespace UnityEngine
@@ -22,7 +22,7 @@ namespace UnityEngine
 
 	public static class GUI
 	{
-		internal static string s_pendingClick;
+		internal static int s_pendingClick = -1;
 
 		public static Color contentColor { get; set; } = Color.white;
 
@@ -34,8 +34,8 @@ namespace UnityEngine
 		public static bool Button(Rect position, string text, GUIStyle style)
 		{
 			Host.GuiLabels.Add(text ?? "");
-			if (s_pendingClick == null || s_pendingClick != text) { return false; }
-			s_pendingClick = null;
+			if (s_pendingClick != Host.GuiLabels.Count - 1) { return false; }
+			s_pendingClick = -1;
 			return true;
 		}
 
@@ -45,11 +45,11 @@ namespace UnityEngine
 			contentColor = Color.white;
 		}
 
-		internal static void EndPass() { s_pendingClick = null; }
+		internal static void EndPass() { s_pendingClick = -1; }
 
 		internal static void Reset()
 		{
-			s_pendingClick = null;
+			s_pendingClick = -1;
 			BeginPass();
 		}
 	}

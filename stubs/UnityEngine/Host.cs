@@ -91,8 +91,8 @@ namespace UnityEngine
 		/// One touch / mouse button 0.
 		public static void SetPointer(bool held, Vector2 screenPos) { Input.SetPointer(held, screenPos); }
 
-		/// During the next OnGUI pass GUI.Button with that text returns true once.
-		public static void ClickLabel(string text) { GUI.s_pendingClick = text; }
+		/// During the next OnGUI pass the GUI.Button drawn at that place in GuiLabels returns true once.
+		public static void ClickLabel(int index) { GUI.s_pendingClick = index; }
 
 		/// OnApplicationPause(paused) to every active, enabled MonoBehaviour; pausing also writes PlayerPrefs.
 		public static void SetApplicationPause(bool paused)

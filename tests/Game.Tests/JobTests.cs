@@ -283,7 +283,7 @@ public class JobTests
 		screen = play.Do("click Print OGConstant");
 		Assert.Contains(OGKey.Sku, screen);
 
-		OG.NativeHelper.LogEnabled = true;
+		play.Do("click Enable/Disable Logs 3");
 		play.Do("click Show Keyboard");
 		screen = play.Do("type Hello there");
 		Assert.Contains("Text=[Hello there]", screen);
