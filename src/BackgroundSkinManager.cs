@@ -80,7 +80,7 @@ public class BackgroundSkinManager : MonoBehaviour
         // The integer Range excludes its maximum, so the result is always a valid index into
         // m_skins.
         int randomIndex = Random.Range(0, this.m_skins.Length);
-        BackgroundSkin skin = this.m_skins[(m_defaultSkinIndex >= 0 ? 7 : randomIndex)];
+        BackgroundSkin skin = this.m_skins[(m_defaultSkinIndex >= 0 ? m_defaultSkinIndex : randomIndex)];
         // Setting this to -1 means only the first call after load takes the fixed branch. Every
         // later call picks at random.
         m_defaultSkinIndex = -1;

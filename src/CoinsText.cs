@@ -15,8 +15,9 @@ public class CoinsText : MonoBehaviour {
 	}
 	
 	void Update() {
-		if (OG.Datastore.GameDb.highscore > m_maxValue) {
+		if (OG.Datastore.GameDb.TotalCoins > m_maxValue) {
 			MyText.text = m_maxValue.ToString();
+			return;
 		}
 		
 		MyText.text = OG.Datastore.GameDb.TotalCoins.ToString();

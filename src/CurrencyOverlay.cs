@@ -100,7 +100,7 @@ public class CurrencyOverlay : OverlayScene, IDoubleCoinsEventListener
         // "45s"; zero clears the text.
         var minutes = string.Empty;
 
-        if (remainingTime > 60)
+        if (remainingTime >= 60)
             minutes = (remainingTime / 60) + "m ";
 
         var seconds = remainingTime % 60 + "s";

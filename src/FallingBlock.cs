@@ -22,6 +22,8 @@ public class FallingBlock : MonoBehaviour {
 		gameObject.transform.localPosition = Vector3.zero;
 		gameObject.transform.localEulerAngles = Vector3.zero;
 		MyRigidbody2D.isKinematic = true;
+		MyRigidbody2D.velocity = Vector2.zero;
+		MyRigidbody2D.angularVelocity = 0f;
 	}
 	
 	public void Drop() {

@@ -16,7 +16,7 @@ public class GameObjectPool : MonoBehaviour
 
     public bool IsInUse(GameObject obj)
     {
-        return m_available.Contains(obj);
+        return m_all.Contains(obj) && !m_available.Contains(obj);
     }
 
     void Start()

@@ -19,6 +19,7 @@ public class HighscoreText : MonoBehaviour {
 	void Update() {
 		if (OG.Datastore.GameDb.highscore > m_maxValue) {
 			MyText.text = m_textPrefix + m_maxValue + m_textSuffix;
+			return;
 		}
 
 		MyText.text = m_textPrefix + OG.Datastore.GameDb.highscore + m_textSuffix;

@@ -58,7 +58,10 @@ public class MmediaAd
     {
       #if UNITY_ANDROID
       System.IntPtr methodId = AndroidJNI.GetMethodID(_plugin.GetRawClass(), methodName, signature);
-      AndroidJNI.CallObjectMethod(_plugin.GetRawObject(), methodId, AndroidJNIHelper.CreateJNIArgArray(new object[] { arg }));
+      object[] args = new object[] { arg };
+      jvalue[] jniArgs = AndroidJNIHelper.CreateJNIArgArray(args);
+      AndroidJNI.DeleteLocalRef(AndroidJNI.CallObjectMethod(_plugin.GetRawObject(), methodId, jniArgs));
+      AndroidJNIHelper.DeleteJNIArgArray(args, jniArgs);
       #endif
     }
     

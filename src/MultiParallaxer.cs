@@ -51,14 +51,14 @@ public class MultiParallaxer : MonoBehaviour {
 			m_parallaxObjects[i].transform.localPosition = position;
 			
 			// The while loops handle jumps of more than one row width in a single frame. An
-			// m_offsetX of 0 would leave the window empty.
-			while (m_parallaxObjects[i].transform.position.x - m_followObject.transform.position.x < minX) {
+			// m_offsetX of 0 or less leaves no window, so such a row is placed but not wrapped.
+			while (m_offsetX > 0 && m_parallaxObjects[i].transform.position.x - m_followObject.transform.position.x < minX) {
 				Vector3 tmpPosition = m_parallaxObjects[i].transform.position;
 				tmpPosition.x += m_offsetX * m_parallaxObjects.Count;
 				m_parallaxObjects[i].transform.position = tmpPosition;
 			}
 			
-			while (m_parallaxObjects[i].transform.position.x - m_followObject.transform.position.x > maxX) {
+			while (m_offsetX > 0 && m_parallaxObjects[i].transform.position.x - m_followObject.transform.position.x > maxX) {
 				Vector3 tmpPosition = m_parallaxObjects[i].transform.position;
 				tmpPosition.x -= m_offsetX * m_parallaxObjects.Count;
 				m_parallaxObjects[i].transform.position = tmpPosition;

@@ -170,7 +170,8 @@ public class OGDemoGame : Singleton<OGDemoGame>, IOGDemoGame
 		isEnterDemoGame = true;
 
 		// It is started by name so that StopCoroutine("UpdateAccumDemoTime") in OnLeaveDemoGame
-		// can stop it.
+		// can stop it, as it stops the one of an enter without a leave.
+		StopCoroutine ("UpdateAccumDemoTime");
 		StartCoroutine ("UpdateAccumDemoTime");
 	}
 

@@ -576,11 +576,11 @@ public class OGEngine : Singleton<OGEngine> {
   }
 
   /// <summary>
-  /// This posts coinSpent under the Source flow type, the same as earnings, while
-  /// OGAnalytics_OnCoinSpent posts under Sink. The amount is not checked for zero.
+  /// This posts coinSpent under the Sink flow type, as OGAnalytics_OnCoinSpent does. The amount is
+  /// not checked for zero.
   /// </summary>
   public void OGAnalytics_CharShop_AfterBuyingCharacter(int coinSpent, string characterName) {
-    OG.Analytics.ResourceEvent(GameAnalyticsSDK.GA_Resource.GAResourceFlowType.GAResourceFlowTypeSource, "Coin", coinSpent, "CoinSpent", string.Format("{0}", characterName));
+    OG.Analytics.ResourceEvent(GameAnalyticsSDK.GA_Resource.GAResourceFlowType.GAResourceFlowTypeSink, "Coin", coinSpent, "CoinSpent", string.Format("{0}", characterName));
     OG.Analytics.ResourceEvent(GameAnalyticsSDK.GA_Resource.GAResourceFlowType.GAResourceFlowTypeSource, "Character", 1, "CharacterBuy", string.Format("{0}", characterName));
     OG.Analytics.DesignEventOnlyOnce("CharacterShop.BuyCharacter." + characterName,   "CharacterShop", "BuyCharacter",   string.Format("{0}", characterName),    OG.Stats.AppTimeInSeconds);
     // The Own event here uses the split form, while the reward path records Own once per name.
@@ -621,7 +621,8 @@ public class OGEngine : Singleton<OGEngine> {
   public GameObject InstantiateEnginePrefab(string prefabName) {
     // Returns null and logs an error when the name is not under Resources; callers must check for
     // null.
-    GameObject prefab = Instantiate(Resources.Load(prefabName)) as GameObject;
+    UnityEngine.Object resource = Resources.Load(prefabName);
+    GameObject prefab = resource == null ? null : Instantiate(resource) as GameObject;
     if (prefab == null) {
       UnityEngine.Debug.LogErrorFormat("[ OGUtil ] Failed to instantiate prefab ({0}), kindly check {0} exist in Resources folder.", prefabName);
       return null;

@@ -135,7 +135,10 @@ public class OGMmediaAd : Singleton<OGMmediaAd>, IOGMmediaAd
         yield return new WaitForSeconds(0.5f);
 
         // This method will not do anything for iOS build.
-        MmediaAd.Instance().ShowBannerAd();
+        if(canShowBannerAd)
+        {
+            MmediaAd.Instance().ShowBannerAd();
+        }
     }
 
     /// <summary>

@@ -100,8 +100,9 @@ public class OGNativeHelper : Singleton<OGNativeHelper>, IOGNativeHelper
         if(onAlertDismissedDelegate!=null)
         {
             yield return new WaitForSeconds(0.2f);
-            onAlertDismissedDelegate(buttonIndex);
+            OnAlertDismissedDelegate alertDismissedDelegate = onAlertDismissedDelegate;
             onAlertDismissedDelegate = null;
+            alertDismissedDelegate(buttonIndex);
         }
         yield return null;
     }
@@ -298,11 +299,12 @@ public class OGNativeHelper : Singleton<OGNativeHelper>, IOGNativeHelper
             {
                 string updatedText = m_keyboard.text;
                 m_keyboard = null;
-                if (m_onKeyboardDoneEvent != null)
+                OnKeyboardDoneEvent onKeyboardDoneEvent = m_onKeyboardDoneEvent;
+                m_onKeyboardDoneEvent = null;
+                if (onKeyboardDoneEvent != null)
                 {
-                    m_onKeyboardDoneEvent(updatedText);
-                    m_onKeyboardDoneEvent = null;
-                    break;
+                    onKeyboardDoneEvent(updatedText);
+                    yield break;
                 }
             }
             yield return new WaitForEndOfFrame();
@@ -387,7 +389,7 @@ public class OGNativeHelper : Singleton<OGNativeHelper>, IOGNativeHelper
     }
 
 
-    readonly string screenshotFilePath = Application.persistentDataPath + "/Screenshot.png";
+    string screenshotFilePath { get { return Application.persistentDataPath + "/Screenshot.png"; } }
     private void TakeScreenshotImplement()
     {
         Texture2D screenTexture = new Texture2D(Screen.width, Screen.height);

@@ -9,6 +9,7 @@ public class OSpriteToggleButton : OSpriteButton {
 	/// Each press flips the toggle. OnUp is left empty so the look set here survives the release.
 	/// </summary>
 	public override void OnDown () {
+		if(isDisabled) { return; }
 		base.OnDown();
 		m_isToggled = !m_isToggled;
 		Toggle(m_isToggled);

@@ -20,6 +20,7 @@ public class OTextButton : OButton {
 	}
 
 	public override void OnUp () {
+		if(isDisabled) { return; }
 		base.OnUp();
 		m_textLabel.color = m_buttonColor;
 	}

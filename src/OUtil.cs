@@ -9,7 +9,7 @@ public class OUtil : MonoBehaviour {
 		// string.
 		if(photo.format == TextureFormat.ARGB32 || photo.format == TextureFormat.RGBA32 || photo.format == TextureFormat.RGB24 || photo.format == TextureFormat.Alpha8) {
 			byte[] imageBytes = photo.EncodeToPNG();
-			string theDataString = Encoding.UTF8.GetString(imageBytes);
+			string theDataString = System.Convert.ToBase64String(imageBytes);
 			Debug.Log("OUtil :: getByteForTexture " + theDataString);
 			return theDataString;
 		} else {
@@ -28,8 +28,9 @@ public class OUtil : MonoBehaviour {
 		image.ReadPixels(new Rect(0, 0, cam.targetTexture.width, cam.targetTexture.height), 0, 0);
 		image.Apply();
 		// Clears both the active render texture and the camera target, so later frames render to
-		// the screen again.
+		// the screen again, and frees the render texture.
 		RenderTexture.active = null;
+		Destroy(cam.targetTexture);
 		cam.targetTexture = null;
 		return image;
 	}

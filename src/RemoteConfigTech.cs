@@ -14,7 +14,11 @@ public class RemoteConfigTech {
     public bool AndroidInReview = false;
     public bool InReview {
         get {
+#if UNITY_IOS
+            return IOSInReview;
+#else
             return AndroidInReview;
+#endif
         }
     }
 

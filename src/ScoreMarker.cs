@@ -107,7 +107,7 @@ public class ScoreMarker : MonoBehaviour
 					int tempI = i;
 
 					// Splats appear 0.12 s apart, e.g. three splats at 0, 0.12 and 0.24 s.
-					LeanTween.delayedCall(i * 0.12f,
+					LeanTween.delayedCall(gameObject, i * 0.12f,
 					(obj) =>
 					{
 						Singleton<OAudioMgr>.Instance.PlaySFX(SpinnyCar.Instance.m_sfxEgged[1], false);
@@ -127,7 +127,7 @@ public class ScoreMarker : MonoBehaviour
 
 				// Three seconds after passing, the marked items fade to transparent over a further
 				// three seconds.
-				LeanTween.delayedCall(3f,
+				LeanTween.delayedCall(gameObject, 3f,
 				(obj) =>
 				{
 					foreach (GameObject go in m_fadeOnDefeat)

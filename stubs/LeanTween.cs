@@ -117,6 +117,11 @@ public static class LeanTween
 		return Push(null, delayTime, null, null).setOnComplete(callback);
 	}
 
+	public static LTDescr delayedCall(GameObject gameObject, float delayTime, Action<object> callback)
+	{
+		return Push(gameObject, delayTime, null, null).setOnComplete(callback);
+	}
+
 	public static LTDescr value(GameObject gameObject, Action<float> callOnUpdate, float from, float to, float time)
 	{
 		return Push(gameObject, time, null, r => callOnUpdate(Lerp(from, to, r)));
@@ -244,7 +249,7 @@ public static class LeanTween
 	}
 
 	/// <summary>
-	/// Removes every tween on that object without firing them (delayed calls belong to no object).
+	/// Removes every tween on that object without firing them, delayed calls given that object too.
 	/// </summary>
 	public static void cancel(GameObject gameObject)
 	{

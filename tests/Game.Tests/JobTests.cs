@@ -113,8 +113,9 @@ public class JobTests
 
 		play.Do("click CAR_MINI_BLUE");
 		Assert.Equal("CAR_XMAS_MINI", World.Db.activeCar);
-		play.Do("click CAR_MINI_BLUE_LOCK");
+		screen = play.Do("click CAR_MINI_BLUE_LOCK");
 		Assert.Equal(10, World.Db.TotalCoins);
+		Assert.Contains("ResourceEvent GAResourceFlowTypeSink Coin 50 CoinSpent CAR_MINI_BLUE", screen);
 		Assert.True(SpinnyCar.Instance.IsUnlocked("CAR_MINI_BLUE"));
 
 		play.Do("click CAR_MINI_BLUE");
