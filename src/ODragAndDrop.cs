@@ -72,7 +72,8 @@ public class ODragAndDrop : OStateMachine<ODragAndDrop.State>  {
 		}
 		
 		if (m_currentState == State.DRAGSTARTING) {
-			// With OneItemOnly, only one object may be held at a time. Any other candidate falls back to IDLE.
+			// With OneItemOnly, only one object may be held at a time. Any other candidate falls back
+			// to IDLE.
 			if ((!OneItemOnly || HeldObject == null) && Singleton<OInputMgr>.Instance.isTouch() && Singleton<OInputMgr>.Instance.isSpriteTouch(this.gameObject)) {
 				HeldObject = this;
                 ChangeState(State.DRAGSTART);

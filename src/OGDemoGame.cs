@@ -170,7 +170,7 @@ public class OGDemoGame : Singleton<OGDemoGame>, IOGDemoGame
 		isEnterDemoGame = true;
 
 		// It is started by name so that StopCoroutine("UpdateAccumDemoTime") in OnLeaveDemoGame
-		// can stop it, as it stops the one of an enter without a leave.
+		// can stop it; a second enter without a leave stops the first one here.
 		StopCoroutine ("UpdateAccumDemoTime");
 		StartCoroutine ("UpdateAccumDemoTime");
 	}

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.IO;
-using System.Text;
 
 public class OUtil : MonoBehaviour {
 
